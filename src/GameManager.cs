@@ -30,7 +30,7 @@ public class GameManager : MonoBehaviour
             SpawnTarget(PickRandomPoint());
             remainingSpawnTime = spawnTime;
         }
-        else remainingSpawnTime -= Time.deltaTime;
+        remainingSpawnTime -= Time.deltaTime;
 
         if (Input.GetKeyDown(KeyCode.S)) print(CollectedTargets);
     }
