@@ -15,7 +15,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 
 public partial class Program
 {
-    // Returns the objects in play: manager, ball, then targets.
+    // The objects in play: manager, ball, then targets.
     public static List<GameObject> Build()
     {
         GameObject prefab = Body(0), ball = Body(1); // PhysicsType Force, Torque

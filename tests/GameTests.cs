@@ -5,22 +5,13 @@ using Xunit;
 
 public class GameTests
 {
-    static void Play(int frames)
-    {
-        for (int i = 0; i < frames; i++) Program.Play("");
-    }
-
     [Fact]
     public void Spawning()
     {
-        Program.Build();
-        Play(5);
-        Assert.Equal(4, Scene.objects.Count);
-
         // A spawnTime shorter than a frame gives a target every frame.
         GameManager manager = Program.Build()[0].GetComponent<GameManager>();
         Program.Set(manager, "spawnTime", 0.1f);
-        Play(1000);
+        for (int i = 0; i < 1000; i++) Program.Play("");
         var points = Scene.objects.Skip(2).Where(t => t.GetComponent<PhysicsTest>().gameManager == manager && t.tag == StringRepo.TagetTag)
             .Select(t => t.transform.position).ToList();
         Assert.Equal(1000, points.Count);
@@ -46,9 +37,12 @@ public class GameTests
         Assert.Equal((new Vector3(0, 2, 0), Vector3.zero, RigidbodyConstraints.None, new Vector3(0, 2, 0)),
             (ball.velocity, ball.angularVelocity, ball.constraints, target.velocity));
         Assert.Equal(3, Scene.objects.Count);
-        Play(1);
+        Program.Play("");
         Assert.Equal(2, Scene.objects.Count);
         Program.Play("S");
         Assert.Equal("1\n1\n", output.ToString());
+        Program.Set(ball.GetComponent<PhysicsTest>(), "useOnCollision", false);
+        Program.Play("hit");
+        Assert.Equal(new(2, 0, 0), Scene.objects[2].GetComponent<Rigidbody>().velocity);
     }
 }

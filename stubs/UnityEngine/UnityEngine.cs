@@ -81,7 +81,6 @@ public class Rigidbody : Component
 }
 
 public enum RigidbodyConstraints { None, FreezeAll }
-
 public class Collision { public GameObject gameObject; }
 
 public struct Vector2(float x, float y)
@@ -111,11 +110,8 @@ public struct Vector3(float x, float y, float z)
 }
 
 public struct Quaternion { public static readonly Quaternion identity; }
-
 public static class Time { public static float deltaTime, time; }
-
 public static class Screen { public const int width = 800, height = 600; }
-
 public enum KeyCode { S }
 
 public static class Input
@@ -133,7 +129,6 @@ public static class Random
     public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
 }
 
-// Not Unity's API: the frame loop.
 public static class Scene
 {
     public static List<GameObject> objects = new();
