@@ -40,7 +40,7 @@ public class GameManager : MonoBehaviour
         GameObject newTargetObject = Instantiate(targetPrefab, new Vector3(spawnPoint.x, spawnPoint.y, 0f), Quaternion.identity);
         // The prefab must carry PhysicsTest, or this throws before the tag is set.
         newTargetObject.GetComponent<PhysicsTest>().gameManager = this;
-        newTargetObject.tag = StringRepo.TagetTag;
+        newTargetObject.tag = StringRepo.TargetTag;
     }
 
     private Vector2 PickRandomPoint()

@@ -67,7 +67,7 @@ public class PhysicsTest: MonoBehaviour
     private void OnDestroy()
     {
         //yes hardcoded, I thought you preferred playing the game fast rather tedious task of creating a brand new game
-        if ( tag == StringRepo.TagetTag && gameManager != null)
+        if ( tag == StringRepo.TargetTag && gameManager != null)
         {
             gameManager.AddCollectedTargets(1);
             print(gameManager.CollectedTargets);

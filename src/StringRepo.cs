@@ -5,6 +5,6 @@ public class StringRepo
     /// <summary>
     /// These strings must match tags defined in the project's tag list.
     /// </summary>
-    public static string TagetTag = "Target";
+    public static string TargetTag = "Target";
     public static string ImmortalTag = "Immortal";
 }

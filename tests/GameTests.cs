@@ -12,7 +12,7 @@ public class GameTests
         GameManager manager = Program.Build()[0].GetComponent<GameManager>();
         Program.Set(manager, "spawnTime", 0.1f);
         for (int i = 0; i < 1000; i++) Program.Play("");
-        var points = Scene.objects.Skip(2).Where(t => t.GetComponent<PhysicsTest>().gameManager == manager && t.tag == StringRepo.TagetTag)
+        var points = Scene.objects.Skip(2).Where(t => t.GetComponent<PhysicsTest>().gameManager == manager && t.tag == StringRepo.TargetTag)
             .Select(t => t.transform.position).ToList();
         Assert.Equal(1000, points.Count);
         Assert.All(points, p => Assert.True(Math.Abs(p.x) is >= 2 and <= 5 && Math.Abs(p.y) is >= 1 and <= 3));
